@@ -1,0 +1,533 @@
+#pragma warning disable 659
+
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using System.Media;
+
+using GraphABC;
+using PABCSystem;
+using ABCObjects;
+namespace d
+{
+  /// <summary>
+  /// The whole game lives in static fields shared by the mouse handlers and Game21, so a value set
+  /// in one round carries into the next unless Game21 resets it.
+  /// </summary>
+  public class Program
+  {
+    public static ABCObjects.PictureABC Deck1;
+    public static ABCObjects.PictureABC Deck2;
+    public static ABCObjects.PictureABC cards;
+    public static ABCObjects.PictureABC Deckcard;
+    public static int balance;
+    public static int bet;
+    public static int card1;
+    public static int c1;
+    public static int sum1;
+    public static int sum2;
+    public static int i;
+    public static int f;
+    public static ABCObjects.RoundRectABC button1;
+    public static ABCObjects.RoundRectABC button2;
+    public static ABCObjects.RoundRectABC rules;
+    /// <summary>
+    /// Starts as '\0', so the first pass of the round loop always runs; of the typed answers, only
+    /// an uppercase 'N' stops play.
+    /// </summary>
+    public static char continied;
+    public static ABCObjects.RectangleABC checkrules;
+    [STAThread]
+    public static void Main()
+    {
+      // The runtime modules must be initialised before any GraphABC call. They are finalised after
+      // Game21 returns, GraphABC before PABCSystem.
+      __init__();
+      __init_constants__();
+      Game21();
+      GraphABC_implementation______.GraphABC_implementation______.__finalize__();
+      PABCSystem_implementation______.PABCSystem_implementation______.__finalize__();
+    }
+    
+    /// <summary>
+    /// Draws the whole table from scratch. Callers clear the window first, so this also refreshes
+    /// the balance and bet shown at the left.
+    /// </summary>
+    public static void CreatePlayground(ref int balance, int bet)
+    {
+      GraphABC.GraphABC.SetWindowSize(1000, 600);
+      GraphABC.GraphABC.SetBrushColor(System.Drawing.Color.MidnightBlue);
+      GraphABC.GraphABC.Rectangle(0, 0, 1000, 600);
+      button1 = new ABCObjects.RoundRectABC(800, 250, 150, 50, 5, System.Drawing.Color.Orange);
+      button2 = new ABCObjects.RoundRectABC(800, 320, 150, 50, 5, System.Drawing.Color.Tomato);
+      rules = new ABCObjects.RoundRectABC(30, 560, 200, 25, 5, System.Drawing.Color.Gold);
+      button1.BorderWidth = 2;
+      button2.BorderWidth = 2;
+      rules.BorderWidth = 2;
+      button1.FontStyle = GraphABC.FontStyleType.fsBold;
+      button2.FontStyle = GraphABC.FontStyleType.fsBold;
+      rules.FontStyle = GraphABC.FontStyleType.fsBold;
+      button1.FontName = "Times";
+      button1.Text = "Ещё";
+      button2.FontName = "Times";
+      button2.Text = "Стоп";
+      rules.FontName = "Times";
+      rules.Text = "Правила игры";
+      Deck1 = new ABCObjects.PictureABC(90, 100, "deck.png");
+      Deck1.Width = 100;
+      Deck1.Height = 150;
+      Deck2 = new ABCObjects.PictureABC(90, 390, "deckplayer.png");
+      Deck2.Width = 100;
+      Deck2.Height = 150;
+      cards = new ABCObjects.PictureABC(570, -50, "cards.png");
+      cards.Width = 600;
+      cards.Height = 400;
+      Deckcard = new ABCObjects.PictureABC(810, 430, "DeckCard.jpg");
+      Deckcard.Width = 130;
+      Deckcard.Height = 150;
+      GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Silver);
+      GraphABC.GraphABC.SetPenWidth(5);
+      GraphABC.GraphABC.Line(250, 10, 250, 590);
+      GraphABC.GraphABC.Line(750, 10, 750, 590);
+      GraphABC.GraphABC.Line(250, 300, 750, 300);
+      
+      GraphABC.GraphABC.Line(248, 12, 752, 12);
+      
+      GraphABC.GraphABC.Line(248, 588, 752, 588);
+      
+      // Four card slots per row at x = 270, 390, 510 and 630, each 100 wide with a 20 gap. Game21
+      // steps its card position a2 by the same 120 from 270, so both must change together.
+      int d = 270;
+      GraphABC.GraphABC.Brush().NETBrush = null;
+      GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Silver);
+      GraphABC.GraphABC.Rectangle(90, 100, 190, 250);
+      GraphABC.GraphABC.Rectangle(90, 390, 190, 540);
+      int a1 = 1;
+      int b1 = 4;
+      for (a1 = 1; a1 <= b1; ++a1)
+      {
+        GraphABC.GraphABC.Rectangle(d, 100, d + 100, 250);
+        GraphABC.GraphABC.Rectangle(d, 390, d + 100, 540);
+        d += 120;
+      }
+      GraphABC.GraphABC.SetPenWidth(4);
+      GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Yellow);
+      GraphABC.GraphABC.Line(252, 60, 748, 60);
+      GraphABC.GraphABC.Line(252, 350, 748, 350);
+      GraphABC.GraphABC.SetFontSize(20);
+      GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Yellow);
+      GraphABC.GraphABC.SetFontStyle(GraphABC.FontStyleType.fsBoldItalic);
+      GraphABC.GraphABC.Font().Name = "Times";
+      GraphABC.GraphABC.TextOut(280, 25, "Дилер");
+      GraphABC.GraphABC.TextOut(280, 315, "Вы");
+      GraphABC.GraphABC.TextOut(10, 10, "Ваш баланс:");
+      GraphABC.GraphABC.TextOut(10, 40, balance.ToString());
+      GraphABC.GraphABC.TextOut(10, 270, "Ваша ставка:");
+      GraphABC.GraphABC.TextOut(10, 300, bet.ToString());
+    }
+    
+    /// <summary>
+    /// The buttons do not drive the game, because moves are typed at the console; a click only
+    /// shows, for one second, which number to type.
+    /// </summary>
+    public static void MouseDown(int x, int y, int mousebutton)
+    {
+      if (((mousebutton == 1) && (button1.PtInside(x, y) == true)))
+      {
+        ABCObjects.RectangleABC rect1 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Orange);
+        rect1.BorderWidth = 3;
+        rect1.FontStyle = GraphABC.FontStyleType.fsBold;
+        rect1.FontName = "Times";
+        rect1.Text = "Введите 1";
+        PABCSystem.PABCSystem.Sleep(1000);
+        rect1.Destroy();
+      }
+      if (((mousebutton == 1) && (button2.PtInside(x, y) == true)))
+      {
+        ABCObjects.RectangleABC rect2 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Tomato);
+        rect2.BorderWidth = 3;
+        rect2.FontStyle = GraphABC.FontStyleType.fsBold;
+        rect2.FontName = "Times";
+        rect2.Text = "Введите 2";
+        PABCSystem.PABCSystem.Sleep(1000);
+        rect2.Destroy();
+      }
+      if (((mousebutton == 1) && (rules.PtInside(x, y) == true)))
+      {
+        // The rules panel lives only while the button is held; MouseUp destroys it.
+        checkrules = new ABCObjects.RectangleABC(330, 120, 350, 400, System.Drawing.Color.Gold);
+        checkrules.BorderWidth = 3;
+        checkrules.FontStyle = GraphABC.FontStyleType.fsBold;
+        checkrules.FontName = "Times";
+        checkrules.Text = "";
+      }
+    }
+    
+    public static void MouseUp(int x, int y, int mousebutton)
+    {
+      // The null check covers a release over the rules button before any press has created the
+      // panel.
+      if (((mousebutton == 1) && (rules.PtInside(x, y) == true)) && (checkrules != null))
+        checkrules.Destroy();
+    }
+    
+    public static void Game21()
+    {
+      // Music is optional: a missing or unplayable music.wav is swallowed so the game still
+      // starts.
+      try
+      {
+        System.Media.SoundPlayer soundPlayer = new System.Media.SoundPlayer();
+        soundPlayer.SoundLocation = "music.wav";
+        soundPlayer.PlayLooping();
+      }
+      catch (System.Exception)
+      {
+      }
+      GraphABC.GraphABC.SetWindowTitle("Игра 21");
+      balance = 500;
+      GraphABC.GraphABC.OnMouseUp = MouseUp;
+      GraphABC.GraphABC.OnMouseDown = MouseDown;
+      GraphABC.GraphABC.ClearWindow();
+      CreatePlayground(ref balance, bet);
+      while (true)
+      {
+        if (continied == 'N')
+          break;
+        // Per-round reset. i counts the player's cards, sum1 is the dealer's total and sum2 the
+        // player's.
+        i = 0;
+        sum1 = 0;
+        sum2 = 0;
+        do 
+        {
+          ABCObjects.RectangleABC rect6 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Lime);
+          rect6.BorderWidth = 3;
+          rect6.FontStyle = GraphABC.FontStyleType.fsBold;
+          rect6.FontName = "Times";
+          rect6.Text = "Введите ставку";
+          PABCSystem.PABCSystem.Read(ref bet);
+          // Readln discards the rest of the typed line so the next Read starts on fresh input.
+          PABCSystem.PABCSystem.Readln();
+          rect6.Destroy();
+          // A bet must be 1..balance. The stake comes off the balance now, so a win must pay it
+          // back.
+          if (((bet > balance) || (bet < 1)))
+          {
+            ABCObjects.RectangleABC rect5 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Aquamarine);
+            rect5.BorderWidth = 3;
+            rect5.FontStyle = GraphABC.FontStyleType.fsBold;
+            rect5.FontName = "Times";
+            rect5.Text = "Недопустимая ставка";
+            PABCSystem.PABCSystem.Sleep(2000);
+            rect5.Destroy();
+          }
+          else
+          {
+            balance = (balance - bet);
+            break;
+          }
+        }
+        while (!((bet < balance) && (bet > 0)));
+        // Redraw so the left panel shows the reduced balance and the new bet.
+        GraphABC.GraphABC.ClearWindow();
+        CreatePlayground(ref balance, bet);
+        int a2 = 270;
+        while (true)
+        {
+          // At most four player cards, one per slot.
+          if (i == 4)
+            break;
+          // Random(n) gives 0..n-1, so the suit is 1..4 and the rank 1..9.
+          card1 = PABCSystem.PABCSystem.Random(4) + 1;
+          c1 = PABCSystem.PABCSystem.Random(9) + 1;
+          GraphABC.GraphABC.SetPenWidth(2);
+          GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
+          // The black frame must be drawn before FloodFill so the white fill stops at the card
+          // edge.
+          GraphABC.GraphABC.Rectangle(a2, 390, a2 + 100, 540);
+          GraphABC.GraphABC.FloodFill(a2 + 5, 395, System.Drawing.Color.White);
+          if (card1 == 1)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♣");
+          }
+          if (card1 == 2)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♥");
+          }
+          if (card1 == 3)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♠");
+          }
+          if (card1 == 4)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♦");
+          }
+          // Ranks 6 to 10 score face value, J, Q and K score 2, 3 and 4, and A scores 11. For
+          // example 10 + A = 21, and four cards reach at most 44. The rank is drawn with the
+          // suit's colour and size set just above.
+          if (c1 == 1)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "6");
+            sum2 = sum2 + 6;
+          }
+          if (c1 == 2)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "7");
+            sum2 = sum2 + 7;
+          }
+          if (c1 == 3)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "8");
+            sum2 = sum2 + 8;
+          }
+          if (c1 == 4)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "9");
+            sum2 = sum2 + 9;
+          }
+          if (c1 == 5)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "10");
+            sum2 = sum2 + 10;
+          }
+          if (c1 == 6)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "J");
+            sum2 = sum2 + 2;
+          }
+          if (c1 == 7)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "Q");
+            sum2 = sum2 + 3;
+          }
+          if (c1 == 8)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "K");
+            sum2 = sum2 + 4;
+          }
+          if (c1 == 9)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 445, "A");
+            sum2 = sum2 + 11;
+          }
+          a2 = a2 + 120;
+          // The fourth card ends the turn without asking.
+          if (i == 3)
+          {
+            ++i;
+            break;
+          }
+          // Typing 1 draws another card; any other number stands.
+          PABCSystem.PABCSystem.Read(ref f);
+          PABCSystem.PABCSystem.Readln();
+          if (f == 1)
+            ++i;
+          else
+          {
+            if (f == 2)
+              i = 4;
+            else
+              i = 4;
+          }
+        }
+        i = 0;
+        a2 = 270;
+        int a3 = 1;
+        // The dealer draws 1 to 4 cards whatever the player's total, one card per second.
+        int b2 = PABCSystem.PABCSystem.Random(1, 4);
+        for (a3 = 1; a3 <= b2; ++a3)
+        {
+          card1 = PABCSystem.PABCSystem.Random(4) + 1;
+          c1 = PABCSystem.PABCSystem.Random(9) + 1;
+          GraphABC.GraphABC.SetPenWidth(2);
+          GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
+          GraphABC.GraphABC.Rectangle(a2, 100, a2 + 100, 250);
+          GraphABC.GraphABC.FloodFill(a2 + 5, 105, System.Drawing.Color.White);
+          GraphABC.GraphABC.Brush().NETBrush = null;
+          GraphABC.GraphABC.SetFontSize(30);
+          if (card1 == 1)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♣");
+          }
+          if (card1 == 2)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♥");
+          }
+          if (card1 == 3)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♠");
+          }
+          if (card1 == 4)
+          {
+            GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
+            GraphABC.GraphABC.Brush().NETBrush = null;
+            GraphABC.GraphABC.SetFontSize(30);
+            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♦");
+          }
+          if (c1 == 1)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "6");
+            sum1 = sum1 + 6;
+          }
+          if (c1 == 2)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "7");
+            sum1 = sum1 + 7;
+          }
+          if (c1 == 3)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "8");
+            sum1 = sum1 + 8;
+          }
+          if (c1 == 4)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "9");
+            sum1 = sum1 + 9;
+          }
+          if (c1 == 5)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "10");
+            sum1 = sum1 + 10;
+          }
+          if (c1 == 6)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "J");
+            sum1 = sum1 + 2;
+          }
+          if (c1 == 7)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "Q");
+            sum1 = sum1 + 3;
+          }
+          if (c1 == 8)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "K");
+            sum1 = sum1 + 4;
+          }
+          if (c1 == 9)
+          {
+            GraphABC.GraphABC.TextOut(a2 + 20, 155, "A");
+            sum1 = sum1 + 11;
+          }
+          a2 = a2 + 120;
+          PABCSystem.PABCSystem.Sleep(1000);
+        }
+        // The player wins with 21 or less above the dealer's total, or whenever the dealer goes
+        // over 21, even if the player did too; ties lose. For example 23 against 25 wins, and 18
+        // against 18 loses.
+        if ((((sum2 <= 21) && (sum2 > sum1)) || (sum1 > 21)))
+        {
+          // The stake was already deducted, so adding twice the bet nets +bet: 500 with a bet of
+          // 100 goes to 400, then to 600.
+          balance = (balance + (bet * 2));
+          // Cleared so the redraw shows no bet between rounds.
+          bet = 0;
+          ABCObjects.RectangleABC rect4 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Aquamarine);
+          rect4.BorderWidth = 3;
+          rect4.FontStyle = GraphABC.FontStyleType.fsBold;
+          rect4.FontName = "Times";
+          rect4.Text = "Вы выиграли!";
+          PABCSystem.PABCSystem.Sleep(2000);
+          rect4.Destroy();
+        }
+        else
+        {
+          bet = 0;
+          ABCObjects.RectangleABC rect3 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Aquamarine);
+          rect3.BorderWidth = 3;
+          rect3.FontStyle = GraphABC.FontStyleType.fsBold;
+          rect3.FontName = "Times";
+          rect3.Text = "Вы проиграли!";
+          PABCSystem.PABCSystem.Sleep(2000);
+          rect3.Destroy();
+        }
+        // The panel is left on screen so the message stays after the loop ends.
+        if (balance < 1)
+        {
+          ABCObjects.RectangleABC rect2 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Aquamarine);
+          rect2.BorderWidth = 3;
+          rect2.FontStyle = GraphABC.FontStyleType.fsBold;
+          rect2.FontName = "Times";
+          rect2.Text = "Конец игры!";
+          break;
+        }
+        // Redraw with the settled balance before asking whether to continue.
+        GraphABC.GraphABC.ClearWindow();
+        CreatePlayground(ref balance, bet);
+        ABCObjects.RectangleABC rect1 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Aquamarine);
+        rect1.BorderWidth = 3;
+        rect1.FontStyle = GraphABC.FontStyleType.fsBold;
+        rect1.FontName = "Times";
+        rect1.Text = "Желаете продолжить? (Y/N)";
+        // One character is read and the rest of the line discarded; lowercase 'n' or any other
+        // character plays on.
+        PABCSystem.PABCSystem.Read(ref continied);
+        PABCSystem.PABCSystem.Readln();
+        rect1.Destroy();
+        if (continied == 'N')
+        {
+          ABCObjects.RectangleABC rect = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Aquamarine);
+          rect.BorderWidth = 3;
+          rect.FontStyle = GraphABC.FontStyleType.fsBold;
+          rect.FontName = "Times";
+          rect.Text = "Конец игры!";
+          break;
+        }
+      }
+    }
+    
+    public static bool _rtlinitialized;
+    public static void __init__()
+    {
+      // The guard makes repeated calls no-ops, so the config entries and module inits run once.
+      if (_rtlinitialized)
+        return ;
+      _rtlinitialized = true;
+      // Set before the module initialisers below run.
+      PABCSystem.PABCSystem.IsConsoleApplication = false;
+      PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
+      PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
+      PABCSystem_implementation______.PABCSystem_implementation______.__init__();
+      PABCExtensions_implementation______.PABCExtensions_implementation______.__init__();
+      __RedirectIOMode_implementation______.__RedirectIOMode_implementation______.__init__();
+      GraphABCHelper_implementation______.GraphABCHelper_implementation______.__init__();
+      GraphABC_implementation______.GraphABC_implementation______.__init__();
+      ABCObjects_implementation______.ABCObjects_implementation______.__init__();
+    }
+    
+    public static void __init_constants__()
+    {
+    }
+  }
+}
