@@ -285,7 +285,7 @@ namespace PABCSystem
 			chigh = _high;
 		}
 		
-		public static bool operator == (PABCSystem.Diapason a, PABCSystem.Diapason b)
+		public static bool operator == (global::PABCSystem.Diapason a, global::PABCSystem.Diapason b)
 		{
 			if (!(a.low == b.low)) return false;
 			if (!(a.high == b.high)) return false;
@@ -296,7 +296,7 @@ namespace PABCSystem
 			return true;
 		}
 		
-		public static bool operator != (PABCSystem.Diapason a, PABCSystem.Diapason b)
+		public static bool operator != (global::PABCSystem.Diapason a, global::PABCSystem.Diapason b)
 		{
 			if (!(a.low == b.low)) return true;
 			if (!(a.high == b.high)) return true;
