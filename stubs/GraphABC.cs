@@ -27,11 +27,11 @@ namespace GraphABC
 		
 		public string Name = "Arial";
 		
-		public float Size = 10;
+		internal float Size = 10;
 		
-		public System.Drawing.Color Color = System.Drawing.Color.Black;
+		internal System.Drawing.Color Color = System.Drawing.Color.Black;
 		
-		public FontStyleType Style;
+		internal FontStyleType Style;
 	}
 	
 	public class GraphABC
