@@ -105,7 +105,7 @@ public class GameTests
 	public async System.Threading.Tasks.Task J6_MouseShowsPanels()
 	{
 		Table();
-		System.Threading.Tasks.Task more = System.Threading.Tasks.Task.Run(() => d.Program.MouseDown(810, 260, 1));
+		System.Threading.Tasks.Task more = System.Threading.Tasks.Task.Factory.StartNew(() => d.Program.MouseDown(810, 260, 1), System.Threading.Tasks.TaskCreationOptions.LongRunning);
 		System.Threading.Thread.Sleep(500);
 		Assert.Equal(Color.Orange.ToArgb(), At(340, 260));
 		await more;
