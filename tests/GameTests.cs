@@ -145,6 +145,11 @@ public class GameTests
 		Assert.Throws<FormatException>(() => io.read(ref b));
 		Assert.Throws<FormatException>(() => io.read(ref n));
 		io.readln();
+		Console.SetIn(new StringReader("last"));
+		System.Threading.Tasks.Task<string> last = System.Threading.Tasks.Task.Run(() => { string t = null; io.read(ref t); return t; });
+		Assert.True(last.Wait(5000));
+		Assert.Equal("last", last.Result);
+		io.readln();
 		TextWriter console = Console.Out;
 		StringWriter written = new StringWriter();
 		Console.SetOut(written);

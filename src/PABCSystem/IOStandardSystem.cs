@@ -87,7 +87,7 @@ namespace PABCSystem
 		}
 		
 		/// <summary>
-		/// Reads up to the first '\r' or '\n'.
+		/// Reads up to the first '\r' or '\n', or to the end of input.
 		/// </summary>
 		public virtual void read(ref string x)
 		{
@@ -99,9 +99,12 @@ namespace PABCSystem
 			{
 				sb = new System.Text.StringBuilder();
 				ch = read_symbol();
-				if (((ch != '\r') && (ch != '\n'))) 
+				if (((ch != '\r') && (ch != '\n') && (ch != ((char)(65535))))) 
+				{
 					sb.Append(ch);
-				while (((ch != '\r') && (ch != '\n')))
+					ch = ((char)(peek()));
+				}
+				while (((ch != '\r') && (ch != '\n') && (ch != ((char)(65535)))))
 				{
 					ch = read_symbol();
 					sb.Append(ch);
@@ -115,7 +118,7 @@ namespace PABCSystem
 				// readln.
 				str = new System.Text.StringBuilder();
 				ch2 = ((char)(peek()));
-				while (((ch2 != '\r') && (ch2 != '\n')))
+				while (((ch2 != '\r') && (ch2 != '\n') && (ch2 != ((char)(65535)))))
 				{
 					ch2 = read_symbol();
 					if (((ch2 != '\r') && (ch2 != '\n'))) 
