@@ -59,6 +59,10 @@ namespace d
       GraphABC.GraphABC.SetWindowSize(1000, 600);
       GraphABC.GraphABC.SetBrushColor(System.Drawing.Color.MidnightBlue);
       GraphABC.GraphABC.Rectangle(0, 0, 1000, 600);
+      // The previous table's objects are taken off first, so redraws do not pile them up.
+      if (button1 != null)
+        foreach (ABCObjects.ObjectABC o in new ABCObjects.ObjectABC[] { button1, button2, rules, Deck1, Deck2, cards, Deckcard })
+          o.Destroy();
       button1 = new ABCObjects.RoundRectABC(800, 250, 150, 50, 5, System.Drawing.Color.Orange);
       button2 = new ABCObjects.RoundRectABC(800, 320, 150, 50, 5, System.Drawing.Color.Tomato);
       rules = new ABCObjects.RoundRectABC(30, 560, 200, 25, 5, System.Drawing.Color.Gold);
@@ -166,9 +170,8 @@ namespace d
     
     public static void MouseUp(int x, int y, int mousebutton)
     {
-      // The null check covers a release over the rules button before any press has created the
-      // panel.
-      if (((mousebutton == 1) && (rules.PtInside(x, y) == true)) && (checkrules != null))
+      // The null check covers a release before any press has created the panel.
+      if ((mousebutton == 1) && (checkrules != null))
         checkrules.Destroy();
     }
     
