@@ -45,7 +45,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J1_TableIsDrawn()
+	public void TableIsDrawn()
 	{
 		Table();
 		Assert.Equal(Color.MidnightBlue.ToArgb(), At(50, 200));
@@ -57,7 +57,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J2_BetOutsideOneToBalanceIsAskedAgain()
+	public void BetOutsideOneToBalanceIsAskedAgain()
 	{
 		Play("0\n600\n100\n2\nN\n");
 		Assert.Equal(Won() ? 600 : 400, d.Program.balance);
@@ -65,7 +65,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J3_FourthCardEndsTheTurnWithoutAsking()
+	public void FourthCardEndsTheTurnWithoutAsking()
 	{
 		Play("100\n1\n1\n1\nN\n");
 		Assert.Equal('N', d.Program.continied);
@@ -73,7 +73,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J4_DealerDrawsAndAWinPaysTwiceTheBet()
+	public void DealerDrawsAndAWinPaysTwiceTheBet()
 	{
 		Play("250\n7\nN\n");
 		Assert.InRange(d.Program.sum1, 2, 44);
@@ -83,7 +83,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J5_YPlaysOnAndNEnds()
+	public void YPlaysOnAndNEnds()
 	{
 		Play("100\n2\nY\n100\n2\nN\n");
 		Assert.Equal(-1, Console.In.Peek());
@@ -91,7 +91,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J5_LostAllInEndsWithoutAsking()
+	public void LostAllInEndsWithoutAsking()
 	{
 		int tries = 0;
 		do
@@ -102,7 +102,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public async System.Threading.Tasks.Task J6_MouseShowsPanels()
+	public async System.Threading.Tasks.Task MouseShowsPanels()
 	{
 		Table();
 		System.Threading.Tasks.Task more = System.Threading.Tasks.Task.Factory.StartNew(() => d.Program.MouseDown(810, 260, 1), System.Threading.Tasks.TaskCreationOptions.LongRunning);
@@ -119,7 +119,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J7_ConsoleIO()
+	public void ConsoleIO()
 	{
 		PABCSystem.IOStandardSystem io = (PABCSystem.IOStandardSystem)PABCSystem.PABCSystem.CurrentIOSystem;
 		Console.SetIn(new StringReader("42\t3.5\nhello world\nTRUE false nope x\n"));
