@@ -16,14 +16,14 @@ public class GameTests
 
 	static void Play(string typed)
 	{
-		d.Program.continied = '\0';
+		d.Program.continued = '\0';
 		Console.SetIn(new StringReader(typed));
 		d.Program.Game21();
 	}
 
 	static bool Won()
 	{
-		return ((d.Program.sum2 <= 21) && (d.Program.sum2 > d.Program.sum1)) || (d.Program.sum1 > 21);
+		return ((d.Program.playerSum <= 21) && (d.Program.playerSum > d.Program.dealerSum)) || (d.Program.dealerSum > 21);
 	}
 
 	static void Table()
@@ -68,16 +68,16 @@ public class GameTests
 	public void FourthCardEndsTheTurnWithoutAsking()
 	{
 		Play("100\n1\n1\n1\nN\n");
-		Assert.Equal('N', d.Program.continied);
-		Assert.InRange(d.Program.sum2, 8, 44);
+		Assert.Equal('N', d.Program.continued);
+		Assert.InRange(d.Program.playerSum, 8, 44);
 	}
 
 	[Fact]
 	public void DealerDrawsAndAWinPaysTwiceTheBet()
 	{
 		Play("250\n7\nN\n");
-		Assert.InRange(d.Program.sum1, 2, 44);
-		Assert.InRange(d.Program.sum2, 2, 11);
+		Assert.InRange(d.Program.dealerSum, 2, 44);
+		Assert.InRange(d.Program.playerSum, 2, 11);
 		Assert.Equal(Won() ? 750 : 250, d.Program.balance);
 		Assert.Equal(0, d.Program.bet);
 	}

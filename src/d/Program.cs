@@ -23,12 +23,12 @@ namespace d
     public static ABCObjects.PictureABC Deckcard;
     public static int balance;
     public static int bet;
-    public static int card1;
-    public static int c1;
-    public static int sum1;
-    public static int sum2;
+    public static int suit;
+    public static int rank;
+    public static int dealerSum;
+    public static int playerSum;
     public static int i;
-    public static int f;
+    public static int choice;
     public static ABCObjects.RoundRectABC button1;
     public static ABCObjects.RoundRectABC button2;
     public static ABCObjects.RoundRectABC rules;
@@ -36,7 +36,7 @@ namespace d
     /// Starts as '\0', so the first pass of the round loop always runs; of the typed answers, only
     /// an uppercase 'N' stops play.
     /// </summary>
-    public static char continied;
+    public static char continued;
     public static ABCObjects.RectangleABC checkrules;
     [STAThread]
     public static void Main()
@@ -196,13 +196,12 @@ namespace d
       CreatePlayground(ref balance, bet);
       while (true)
       {
-        if (continied == 'N')
+        if (continued == 'N')
           break;
-        // Per-round reset. i counts the player's cards, sum1 is the dealer's total and sum2 the
-        // player's.
+        // Per-round reset. i counts the player's cards.
         i = 0;
-        sum1 = 0;
-        sum2 = 0;
+        dealerSum = 0;
+        playerSum = 0;
         do 
         {
           ABCObjects.RectangleABC rect6 = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Lime);
@@ -243,15 +242,15 @@ namespace d
           if (i == 4)
             break;
           // Random(n) gives 0..n-1, so the suit is 1..4 and the rank 1..9.
-          card1 = PABCSystem.PABCSystem.Random(4) + 1;
-          c1 = PABCSystem.PABCSystem.Random(9) + 1;
+          suit = PABCSystem.PABCSystem.Random(4) + 1;
+          rank = PABCSystem.PABCSystem.Random(9) + 1;
           GraphABC.GraphABC.SetPenWidth(2);
           GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
           // The black frame must be drawn before FloodFill so the white fill stops at the card
           // edge.
           GraphABC.GraphABC.Rectangle(a2, 390, a2 + 100, 540);
           GraphABC.GraphABC.FloodFill(a2 + 5, 395, System.Drawing.Color.White);
-          if (card1 == 1)
+          if (suit == 1)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
@@ -259,7 +258,7 @@ namespace d
             GraphABC.GraphABC.SetFontSize(30);
             GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♣");
           }
-          if (card1 == 2)
+          if (suit == 2)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
@@ -267,7 +266,7 @@ namespace d
             GraphABC.GraphABC.SetFontSize(30);
             GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♥");
           }
-          if (card1 == 3)
+          if (suit == 3)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
@@ -275,7 +274,7 @@ namespace d
             GraphABC.GraphABC.SetFontSize(30);
             GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♠");
           }
-          if (card1 == 4)
+          if (suit == 4)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
@@ -286,50 +285,50 @@ namespace d
           // Ranks 6 to 10 score face value, J, Q and K score 2, 3 and 4, and A scores 11. For
           // example 10 + A = 21, and four cards reach at most 44. The rank is drawn with the
           // suit's colour and size set just above.
-          if (c1 == 1)
+          if (rank == 1)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "6");
-            sum2 = sum2 + 6;
+            playerSum = playerSum + 6;
           }
-          if (c1 == 2)
+          if (rank == 2)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "7");
-            sum2 = sum2 + 7;
+            playerSum = playerSum + 7;
           }
-          if (c1 == 3)
+          if (rank == 3)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "8");
-            sum2 = sum2 + 8;
+            playerSum = playerSum + 8;
           }
-          if (c1 == 4)
+          if (rank == 4)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "9");
-            sum2 = sum2 + 9;
+            playerSum = playerSum + 9;
           }
-          if (c1 == 5)
+          if (rank == 5)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "10");
-            sum2 = sum2 + 10;
+            playerSum = playerSum + 10;
           }
-          if (c1 == 6)
+          if (rank == 6)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "J");
-            sum2 = sum2 + 2;
+            playerSum = playerSum + 2;
           }
-          if (c1 == 7)
+          if (rank == 7)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "Q");
-            sum2 = sum2 + 3;
+            playerSum = playerSum + 3;
           }
-          if (c1 == 8)
+          if (rank == 8)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "K");
-            sum2 = sum2 + 4;
+            playerSum = playerSum + 4;
           }
-          if (c1 == 9)
+          if (rank == 9)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 445, "A");
-            sum2 = sum2 + 11;
+            playerSum = playerSum + 11;
           }
           a2 = a2 + 120;
           // The fourth card ends the turn without asking.
@@ -339,13 +338,13 @@ namespace d
             break;
           }
           // Typing 1 draws another card; any other number stands.
-          PABCSystem.PABCSystem.Read(ref f);
+          PABCSystem.PABCSystem.Read(ref choice);
           PABCSystem.PABCSystem.Readln();
-          if (f == 1)
+          if (choice == 1)
             ++i;
           else
           {
-            if (f == 2)
+            if (choice == 2)
               i = 4;
             else
               i = 4;
@@ -358,15 +357,15 @@ namespace d
         int b2 = PABCSystem.PABCSystem.Random(1, 4);
         for (a3 = 1; a3 <= b2; ++a3)
         {
-          card1 = PABCSystem.PABCSystem.Random(4) + 1;
-          c1 = PABCSystem.PABCSystem.Random(9) + 1;
+          suit = PABCSystem.PABCSystem.Random(4) + 1;
+          rank = PABCSystem.PABCSystem.Random(9) + 1;
           GraphABC.GraphABC.SetPenWidth(2);
           GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
           GraphABC.GraphABC.Rectangle(a2, 100, a2 + 100, 250);
           GraphABC.GraphABC.FloodFill(a2 + 5, 105, System.Drawing.Color.White);
           GraphABC.GraphABC.Brush().NETBrush = null;
           GraphABC.GraphABC.SetFontSize(30);
-          if (card1 == 1)
+          if (suit == 1)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
@@ -374,7 +373,7 @@ namespace d
             GraphABC.GraphABC.SetFontSize(30);
             GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♣");
           }
-          if (card1 == 2)
+          if (suit == 2)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
@@ -382,7 +381,7 @@ namespace d
             GraphABC.GraphABC.SetFontSize(30);
             GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♥");
           }
-          if (card1 == 3)
+          if (suit == 3)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
@@ -390,7 +389,7 @@ namespace d
             GraphABC.GraphABC.SetFontSize(30);
             GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♠");
           }
-          if (card1 == 4)
+          if (suit == 4)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
@@ -398,50 +397,50 @@ namespace d
             GraphABC.GraphABC.SetFontSize(30);
             GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♦");
           }
-          if (c1 == 1)
+          if (rank == 1)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "6");
-            sum1 = sum1 + 6;
+            dealerSum = dealerSum + 6;
           }
-          if (c1 == 2)
+          if (rank == 2)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "7");
-            sum1 = sum1 + 7;
+            dealerSum = dealerSum + 7;
           }
-          if (c1 == 3)
+          if (rank == 3)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "8");
-            sum1 = sum1 + 8;
+            dealerSum = dealerSum + 8;
           }
-          if (c1 == 4)
+          if (rank == 4)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "9");
-            sum1 = sum1 + 9;
+            dealerSum = dealerSum + 9;
           }
-          if (c1 == 5)
+          if (rank == 5)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "10");
-            sum1 = sum1 + 10;
+            dealerSum = dealerSum + 10;
           }
-          if (c1 == 6)
+          if (rank == 6)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "J");
-            sum1 = sum1 + 2;
+            dealerSum = dealerSum + 2;
           }
-          if (c1 == 7)
+          if (rank == 7)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "Q");
-            sum1 = sum1 + 3;
+            dealerSum = dealerSum + 3;
           }
-          if (c1 == 8)
+          if (rank == 8)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "K");
-            sum1 = sum1 + 4;
+            dealerSum = dealerSum + 4;
           }
-          if (c1 == 9)
+          if (rank == 9)
           {
             GraphABC.GraphABC.TextOut(a2 + 20, 155, "A");
-            sum1 = sum1 + 11;
+            dealerSum = dealerSum + 11;
           }
           a2 = a2 + 120;
           PABCSystem.PABCSystem.Sleep(1000);
@@ -449,7 +448,7 @@ namespace d
         // The player wins with 21 or less above the dealer's total, or whenever the dealer goes
         // over 21, even if the player did too; ties lose. For example 23 against 25 wins, and 18
         // against 18 loses.
-        if ((((sum2 <= 21) && (sum2 > sum1)) || (sum1 > 21)))
+        if ((((playerSum <= 21) && (playerSum > dealerSum)) || (dealerSum > 21)))
         {
           // The stake was already deducted, so adding twice the bet nets +bet: 500 with a bet of
           // 100 goes to 400, then to 600.
@@ -495,10 +494,10 @@ namespace d
         rect1.Text = "Желаете продолжить? (Y/N)";
         // One character is read and the rest of the line discarded; lowercase 'n' or any other
         // character plays on.
-        PABCSystem.PABCSystem.Read(ref continied);
+        PABCSystem.PABCSystem.Read(ref continued);
         PABCSystem.PABCSystem.Readln();
         rect1.Destroy();
-        if (continied == 'N')
+        if (continued == 'N')
         {
           ABCObjects.RectangleABC rect = new ABCObjects.RectangleABC(330, 250, 350, 140, System.Drawing.Color.Aquamarine);
           rect.BorderWidth = 3;
