@@ -101,19 +101,17 @@ namespace d
       GraphABC.GraphABC.Line(248, 588, 752, 588);
       
       // Four card slots per row at x = 270, 390, 510 and 630, each 100 wide with a 20 gap. Game21
-      // steps its card position a2 by the same 120 from 270, so both must change together.
-      int d = 270;
+      // steps its card position cardX by the same 120 from 270, so both must change together.
+      int slotX = 270;
       GraphABC.GraphABC.Brush().NETBrush = null;
       GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Silver);
       GraphABC.GraphABC.Rectangle(90, 100, 190, 250);
       GraphABC.GraphABC.Rectangle(90, 390, 190, 540);
-      int a1 = 1;
-      int b1 = 4;
-      for (a1 = 1; a1 <= b1; ++a1)
+      for (int slot = 1; slot <= 4; ++slot)
       {
-        GraphABC.GraphABC.Rectangle(d, 100, d + 100, 250);
-        GraphABC.GraphABC.Rectangle(d, 390, d + 100, 540);
-        d += 120;
+        GraphABC.GraphABC.Rectangle(slotX, 100, slotX + 100, 250);
+        GraphABC.GraphABC.Rectangle(slotX, 390, slotX + 100, 540);
+        slotX += 120;
       }
       GraphABC.GraphABC.SetPenWidth(4);
       GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Yellow);
@@ -235,7 +233,7 @@ namespace d
         // Redraw so the left panel shows the reduced balance and the new bet.
         GraphABC.GraphABC.ClearWindow();
         CreatePlayground(ref balance, bet);
-        int a2 = 270;
+        int cardX = 270;
         while (true)
         {
           // At most four player cards, one per slot.
@@ -248,15 +246,15 @@ namespace d
           GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
           // The black frame must be drawn before FloodFill so the white fill stops at the card
           // edge.
-          GraphABC.GraphABC.Rectangle(a2, 390, a2 + 100, 540);
-          GraphABC.GraphABC.FloodFill(a2 + 5, 395, System.Drawing.Color.White);
+          GraphABC.GraphABC.Rectangle(cardX, 390, cardX + 100, 540);
+          GraphABC.GraphABC.FloodFill(cardX + 5, 395, System.Drawing.Color.White);
           if (suit == 1)
           {
             GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♣");
+            GraphABC.GraphABC.TextOut(cardX + 40, 445, "   ♣");
           }
           if (suit == 2)
           {
@@ -264,7 +262,7 @@ namespace d
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♥");
+            GraphABC.GraphABC.TextOut(cardX + 40, 445, "   ♥");
           }
           if (suit == 3)
           {
@@ -272,7 +270,7 @@ namespace d
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♠");
+            GraphABC.GraphABC.TextOut(cardX + 40, 445, "   ♠");
           }
           if (suit == 4)
           {
@@ -280,57 +278,57 @@ namespace d
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 445, "   ♦");
+            GraphABC.GraphABC.TextOut(cardX + 40, 445, "   ♦");
           }
           // Ranks 6 to 10 score face value, J, Q and K score 2, 3 and 4, and A scores 11. For
           // example 10 + A = 21, and four cards reach at most 44. The rank is drawn with the
           // suit's colour and size set just above.
           if (rank == 1)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "6");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "6");
             playerSum = playerSum + 6;
           }
           if (rank == 2)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "7");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "7");
             playerSum = playerSum + 7;
           }
           if (rank == 3)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "8");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "8");
             playerSum = playerSum + 8;
           }
           if (rank == 4)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "9");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "9");
             playerSum = playerSum + 9;
           }
           if (rank == 5)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "10");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "10");
             playerSum = playerSum + 10;
           }
           if (rank == 6)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "J");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "J");
             playerSum = playerSum + 2;
           }
           if (rank == 7)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "Q");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "Q");
             playerSum = playerSum + 3;
           }
           if (rank == 8)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "K");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "K");
             playerSum = playerSum + 4;
           }
           if (rank == 9)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 445, "A");
+            GraphABC.GraphABC.TextOut(cardX + 20, 445, "A");
             playerSum = playerSum + 11;
           }
-          a2 = a2 + 120;
+          cardX = cardX + 120;
           // The fourth card ends the turn without asking.
           if (i == 3)
           {
@@ -351,18 +349,17 @@ namespace d
           }
         }
         i = 0;
-        a2 = 270;
-        int a3 = 1;
+        cardX = 270;
         // The dealer draws 1 to 4 cards whatever the player's total, one card per second.
-        int b2 = PABCSystem.PABCSystem.Random(1, 4);
-        for (a3 = 1; a3 <= b2; ++a3)
+        int dealerCards = PABCSystem.PABCSystem.Random(1, 4);
+        for (int card = 1; card <= dealerCards; ++card)
         {
           suit = PABCSystem.PABCSystem.Random(4) + 1;
           rank = PABCSystem.PABCSystem.Random(9) + 1;
           GraphABC.GraphABC.SetPenWidth(2);
           GraphABC.GraphABC.SetPenColor(System.Drawing.Color.Black);
-          GraphABC.GraphABC.Rectangle(a2, 100, a2 + 100, 250);
-          GraphABC.GraphABC.FloodFill(a2 + 5, 105, System.Drawing.Color.White);
+          GraphABC.GraphABC.Rectangle(cardX, 100, cardX + 100, 250);
+          GraphABC.GraphABC.FloodFill(cardX + 5, 105, System.Drawing.Color.White);
           GraphABC.GraphABC.Brush().NETBrush = null;
           GraphABC.GraphABC.SetFontSize(30);
           if (suit == 1)
@@ -371,7 +368,7 @@ namespace d
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♣");
+            GraphABC.GraphABC.TextOut(cardX + 40, 155, "   ♣");
           }
           if (suit == 2)
           {
@@ -379,7 +376,7 @@ namespace d
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♥");
+            GraphABC.GraphABC.TextOut(cardX + 40, 155, "   ♥");
           }
           if (suit == 3)
           {
@@ -387,7 +384,7 @@ namespace d
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Black);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♠");
+            GraphABC.GraphABC.TextOut(cardX + 40, 155, "   ♠");
           }
           if (suit == 4)
           {
@@ -395,54 +392,54 @@ namespace d
             GraphABC.GraphABC.SetFontColor(System.Drawing.Color.Red);
             GraphABC.GraphABC.Brush().NETBrush = null;
             GraphABC.GraphABC.SetFontSize(30);
-            GraphABC.GraphABC.TextOut(a2 + 40, 155, "   ♦");
+            GraphABC.GraphABC.TextOut(cardX + 40, 155, "   ♦");
           }
           if (rank == 1)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "6");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "6");
             dealerSum = dealerSum + 6;
           }
           if (rank == 2)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "7");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "7");
             dealerSum = dealerSum + 7;
           }
           if (rank == 3)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "8");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "8");
             dealerSum = dealerSum + 8;
           }
           if (rank == 4)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "9");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "9");
             dealerSum = dealerSum + 9;
           }
           if (rank == 5)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "10");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "10");
             dealerSum = dealerSum + 10;
           }
           if (rank == 6)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "J");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "J");
             dealerSum = dealerSum + 2;
           }
           if (rank == 7)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "Q");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "Q");
             dealerSum = dealerSum + 3;
           }
           if (rank == 8)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "K");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "K");
             dealerSum = dealerSum + 4;
           }
           if (rank == 9)
           {
-            GraphABC.GraphABC.TextOut(a2 + 20, 155, "A");
+            GraphABC.GraphABC.TextOut(cardX + 20, 155, "A");
             dealerSum = dealerSum + 11;
           }
-          a2 = a2 + 120;
+          cardX = cardX + 120;
           PABCSystem.PABCSystem.Sleep(1000);
         }
         // The player wins with 21 or less above the dealer's total, or whenever the dealer goes
