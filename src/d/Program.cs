@@ -341,12 +341,7 @@ namespace d
           if (choice == 1)
             ++i;
           else
-          {
-            if (choice == 2)
-              i = 4;
-            else
-              i = 4;
-          }
+            i = 4;
         }
         i = 0;
         cardX = 270;
