@@ -210,7 +210,7 @@ namespace PABCSystem
 		public virtual unsafe void write(void * p)
 		{
 			// Routed through the object overload so the console check is done in one place.
-			write((object)PABCSystem.PointerToString(p));
+			write(PABCSystem.PointerToString(p));
 		}
 		
 		public virtual void writeln()
